@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PlanetEntries : MonoBehaviour {
+	
+	/// <summary>
+	/// Candidate entries for DefaultPlanetEntryProvider's weighted random choice.
+	/// </summary>
+	public PlanetEntry[] entries;
+
+}
