@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GalaxyEntry
+{
+	public string name;
+	public GameObject prefab;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The player's airship, as GameController knows it.
+/// </summary>
+public class PlayerBase : MonoBehaviour {
+}
