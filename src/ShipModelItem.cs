@@ -86,7 +86,7 @@ public class ShipModelItem : MonoBehaviour
 			priceView.gameObject.SetActive(true);
 			priceView.GetComponent<Text>().text = "Sold Out";
 		}
-		else if (productInfo.priceType == StoreProduct.PriceType.Coin)
+		else if (productInfo.priceType == StoreProduct.PriceType.Money)
 		{
 			adLabel.gameObject.SetActive(false);
 			priceView.gameObject.SetActive(true);

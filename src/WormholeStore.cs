@@ -64,7 +64,7 @@ public class WormholeStore : MonoBehaviour
         purchased = false;
         switch (product.priceType)
         {
-            case (StoreProduct.PriceType.Diamond):
+            case (StoreProduct.PriceType.Money):
                 purchased = PlayerDiamondInfo.BuyProduct(product);
                 // onPurchaseNewItem reports every attempt. onPurchaseItemSuccess follows it only
                 // on success.
