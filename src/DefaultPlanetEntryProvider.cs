@@ -20,9 +20,9 @@ public class DefaultPlanetEntryProvider : PlanetEntryProvider
     
 	public override PlanetEntry GetEntry()
 	{
-		// A draw of 0 falls through to the uniform pick below instead of the weighted one.
+		// Only a total of 0 leaves no weights to go by and falls through to the uniform pick below.
 		int p = UnityEngine.Random.Range(0, seed);
-		while (p > 0)
+		if (seed > 0)
 		{
 			for (var i = 0; i < entries.entries.Length; ++i)
 			{
