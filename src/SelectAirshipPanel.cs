@@ -141,13 +141,13 @@ public class SelectAirshipPanel : MonoBehaviour {
                         }
                         break;
                     case StoreProduct.PriceType.VideoRewardAD: {
-                            // With no network only the interactable state and the text change; the
-                            // visible bottom control is left as it was.
+                            // With no network the video button shows, not interactable, with
+                            // the no-network text.
+                            EnableBottomButton(playVideoAdButton.gameObject);
                             if (Application.internetReachability == NetworkReachability.NotReachable) {
                                 playVideoAdButton.interactable = false;
                                 SetButtonText(playVideoAdButton, "NoNetworkToLoadAD".GetLocalizedString());
                             } else {
-                                EnableBottomButton(playVideoAdButton.gameObject);
                                 var insert = AdManagerExtensionInsertTypeAdHub.GetInsertTypeAdHub(AdManager.Instance);
                                 var isLoaded = insert.IsVideoLoaded;
                                 playVideoAdButton.interactable = isLoaded;
