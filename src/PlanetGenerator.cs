@@ -67,7 +67,7 @@ public class PlanetGenerator : MonoBehaviour, ItemPool<GameObject>.IsItemAvailab
 			{
 				newObj = CreatePlanet(prefab);
 			}
-			foreach (var planet in newObj.GetComponentsInChildren<SinglePlanet>())
+			foreach (var planet in newObj.GetComponentsInChildren<SinglePlanet>(true))
 			{
 				planet.entryProvider = planetProvider;
 			}
