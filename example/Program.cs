@@ -1,5 +1,6 @@
 // The host's part, not the game's code: registers and loads the main scene, then plays the commands
-// read from standard input, one a line, and saves PlayerPrefs when input ends.
+// read from standard input, one a line, and saves PlayerPrefs when input ends. Started with the
+// argument "offline", the device has no network.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -14,6 +15,8 @@ Host.RegisterScene("Main", () =>
 	GameObject.Find("GameController").GetComponent<GameController>().onGameStateChanged +=
 		(sender, oldState, state) => Console.WriteLine("state: {0} -> {1}", oldState, state);
 });
+if (args.Contains("offline"))
+	Host.SetReachability(NetworkReachability.NotReachable);
 SceneManager.LoadScene("Main");
 Host.Run(2 * Host.frameTime);
 Console.WriteLine("commands: click NAME | key A|D|Space SECONDS | wait SECONDS | pause | show | inspect NAME COMPONENT");
@@ -120,8 +123,10 @@ static void Inspect(string name, string componentName)
 
 static string Format(object value)
 {
-	if (value == null || value as UnityEngine.Object == null && value is UnityEngine.Object)
+	if (value is UnityEngine.Object && (UnityEngine.Object)value == null)
 		return "None";
+	if (value is Component)
+		return string.Format("{0} ({1})", ((Component)value).gameObject.name, value.GetType().Name);
 	if (value is UnityEngine.Object)
 		return ((UnityEngine.Object)value).name;
 	if (value is Array)
