@@ -33,7 +33,7 @@ public class AirshipWarehouse : MonoBehaviour {
 	void WormholeStore_Instance_onPurchaseNewItem(WormholeStore store, StoreProduct product, bool suc)
 	{
 		if (suc && product.type == StoreProduct.Category.Airship && getPlayerShip(product.modelId) == null)
-			PlayerPrefs.SetString("PlayerAirships", PlayerPrefs.GetString("PlayerAirships") + product.modelId + "\n");
+			PlayerPrefs.SetString("PlayerAirships", PlayerPrefs.GetString("PlayerAirships") + product.modelId + ",");
 	}
 
 	/// <summary>
@@ -41,7 +41,7 @@ public class AirshipWarehouse : MonoBehaviour {
 	/// </summary>
 	public PlayerAirship getPlayerShip(string modelId)
 	{
-		if (Array.IndexOf(PlayerPrefs.GetString("PlayerAirships").Split('\n'), modelId) < 0)
+		if (Array.IndexOf(PlayerPrefs.GetString("PlayerAirships").Split(',', StringSplitOptions.RemoveEmptyEntries), modelId) < 0)
 			return null;
 		return new PlayerAirship { id = modelId, model = AirshipFactory.getAirshipEntry(modelId) };
 	}
