@@ -51,6 +51,6 @@ public class AirshipWarehouse : MonoBehaviour {
 	/// </summary>
 	public PlayerAirship getSelectedAirship()
 	{
-		return selectedAirshipId == null ? null : getPlayerShip(selectedAirshipId);
+		return getPlayerShip(selectedAirshipId);
 	}
 }

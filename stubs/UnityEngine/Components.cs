@@ -62,14 +62,12 @@ namespace UnityEngine
 		public void Play() { }
 	}
 
+	/// <summary>Nothing draws it, so its properties are not kept.</summary>
 	public class Material : Object
 	{
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-
 		public Material(string name) { this.name = name; }
 
-		public void SetFloat(string property, float value) { floats[property] = value; }
-		public float GetFloat(string property) { float value; return floats.TryGetValue(property, out value) ? value : 0; }
+		public void SetFloat(string property, float value) { }
 	}
 
 	public class Skybox : Behaviour
