@@ -100,7 +100,11 @@ public abstract class SceneTest
 	/// <summary>Shoots down each planet on the way until done.</summary>
 	protected static void FlySafely(Func<bool> done)
 	{
-		Chase(() => NextPlanet() == null ? ShipAngle : MainScene.Angle(NextPlanet().transform.position), true, done);
+		Chase(() =>
+		{
+			var planet = NextPlanet();
+			return planet == null ? ShipAngle : MainScene.Angle(planet.transform.position);
+		}, true, done);
 	}
 
 	protected static void Crash()
