@@ -18,7 +18,7 @@ public class AudioManager : MonoBehaviour {
 		private set { PlayerPrefs.SetFloat("MusicVolume", value); }
 	}
 
-	public static void ToogleSound()
+	public static void ToggleSound()
 	{
 		SoundVolume = SoundVolume > 0 ? 0 : 1;
 	}

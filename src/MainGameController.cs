@@ -107,9 +107,9 @@ public class MainGameController : MonoBehaviour {
             // Active Pause Button
             PausePanel.ActivePausePanel();
             // OFF Setting Button
-            SettingPanel.DestoryPanel();
+            SettingPanel.DestroyPanel();
             // OFF Airship Button
-            SelectAirshipPanel.DestoryPanel();
+            SelectAirshipPanel.DestroyPanel();
         }
         if (currentState == GameController.GameState.Over) {
             GameOverPanel.ShowGameOver();

@@ -61,7 +61,7 @@ public class PausePanel : MonoBehaviour {
 		setting.gameObject.SetActive(true);
 	}
 
-	public static void DestoryPanel(){
+	public static void DestroyPanel(){
 		var setting = GameObject.Find("UI").GetComponentInChildren<PausePanel>(true);
 		Destroy(setting.gameObject);
 	}

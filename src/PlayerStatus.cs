@@ -19,7 +19,7 @@ public class PlayerStatus : MonoBehaviour
 	// Use this for initialization
 	void Awake()
 	{
-		FindComponets();
+		FindComponents();
 	}
 	
 	void OnEnable()
@@ -27,7 +27,7 @@ public class PlayerStatus : MonoBehaviour
 		UpdateStatus();
 	}
 	
-	public void FindComponets()
+	public void FindComponents()
 	{
 		if (movement == null)
 			movement = GetComponent<PlayerMovement>();

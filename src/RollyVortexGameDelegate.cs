@@ -39,7 +39,7 @@ public class RollyVortexGameDelegate : BTGameDelegate {
     /// </summary>
     protected override void OnFirstLaunch() {
         AudioManager.ToggleMusic();
-        AudioManager.ToogleSound();
+        AudioManager.ToggleSound();
         // init money to 20
         PlayerDiamondInfo.AddMoney(20);
         // report analyty event

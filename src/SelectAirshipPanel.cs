@@ -203,7 +203,7 @@ public class SelectAirshipPanel : MonoBehaviour {
         selAirship.gameObject.SetActive(true);
     }
 
-    public static void DestoryPanel(){
+    public static void DestroyPanel(){
         var selAirship = GameObject.Find("UI").GetComponentInChildren<SelectAirshipPanel>(true);
         Destroy(selAirship.gameObject);
     }

@@ -17,7 +17,7 @@ public class SelectGalaxyPanel : MonoBehaviour
 		panel.gameObject.SetActive(true);
 	}
 
-	public static void DestoryPanel()
+	public static void DestroyPanel()
 	{
 		var panel = GameObject.Find("UI").GetComponentInChildren<SelectGalaxyPanel>(true);
 		GameObject.Destroy(panel.gameObject);

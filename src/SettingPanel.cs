@@ -42,7 +42,7 @@ public class SettingPanel : MonoBehaviour {
 
 	public void OnClickSound()
 	{
-		AudioManager.ToogleSound();
+		AudioManager.ToggleSound();
 		RefreshSoundButton();
 	}
 
@@ -84,7 +84,7 @@ public class SettingPanel : MonoBehaviour {
 		panel.gameObject.SetActive(true);
 	}
 	
-	public static void DestoryPanel()
+	public static void DestroyPanel()
 	{
 		var panel = GameObject.Find("UI").GetComponentInChildren<SettingPanel>(true);
 		GameObject.Destroy(panel.gameObject);

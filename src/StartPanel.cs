@@ -129,7 +129,7 @@ public class StartPanel : MonoBehaviour {
 		panel.gameObject.SetActive(true);
 	}
 	
-	public static void DestoryPanel()
+	public static void DestroyPanel()
 	{
 		var panel = GameObject.Find("UI").GetComponentInChildren<StartPanel>(true);
 		GameObject.Destroy(panel.gameObject);
