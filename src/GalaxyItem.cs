@@ -32,10 +32,10 @@ public class GalaxyItem : MonoBehaviour
 	/// Subscribing when selected lets this item hear when another galaxy takes over and then
 	/// unsubscribe itself.
 	/// </summary>
-	private void SetSelected(bool seleted)
+	private void SetSelected(bool selected)
 	{
-		selectedBorder.gameObject.SetActive(seleted);
-		if (seleted)
+		selectedBorder.gameObject.SetActive(selected);
+		if (selected)
 			GalaxyHub.Instance.onSelectedGalaxyChanged += GalaxyHub_Instance_onSelectedGalaxyChanged;
 		else
 			GalaxyHub.Instance.onSelectedGalaxyChanged -= GalaxyHub_Instance_onSelectedGalaxyChanged;

@@ -57,12 +57,12 @@ public class PausePanel : MonoBehaviour {
     }
 
 	public static void ActivePausePanel(){
-		var setting = GameObject.Find("UI").GetComponentInChildren<PausePanel>(true);
-		setting.gameObject.SetActive(true);
+		var panel = GameObject.Find("UI").GetComponentInChildren<PausePanel>(true);
+		panel.gameObject.SetActive(true);
 	}
 
 	public static void DestroyPanel(){
-		var setting = GameObject.Find("UI").GetComponentInChildren<PausePanel>(true);
-		Destroy(setting.gameObject);
+		var panel = GameObject.Find("UI").GetComponentInChildren<PausePanel>(true);
+		Destroy(panel.gameObject);
 	}
 }

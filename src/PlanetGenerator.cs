@@ -93,11 +93,11 @@ public class PlanetGenerator : MonoBehaviour, ItemPool<GameObject>.IsItemAvailab
 	{
 		// New instances start inactive and go straight into the pool, so the caller turns them on.
 		var planet = GameObject.Instantiate(planetPrefabs[prefab]) as GameObject;
-		AutoRecycleBehindGameObject bb = planet.AddComponent<AutoRecycleBehindGameObject>();
-		bb.theObject = GameController.Instance.player.transform;
+		AutoRecycleBehindGameObject recycler = planet.AddComponent<AutoRecycleBehindGameObject>();
+		recycler.theObject = GameController.Instance.player.transform;
 		// Recycles the planet once it is 100 units behind the player along z.
-		bb.behindDistance = Vector3.forward * 100;
-		bb.z = true;
+		recycler.behindDistance = Vector3.forward * 100;
+		recycler.z = true;
 		planet.SetActive(false);
 		items.PushNewItemInstance(prefab, planet);
 		return planet;

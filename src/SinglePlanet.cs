@@ -42,8 +42,8 @@ public class SinglePlanet : MonoBehaviour
 
 	private void RandomSelfRotation()
 	{
-	    var spehre = transform.Find("Sphere");
-		var rotator = spehre.GetComponent<Rotator>();
+	    var sphere = transform.Find("Sphere");
+		var rotator = sphere.GetComponent<Rotator>();
 		if (rotator != null)
 		{
 			// Range(1,10) gives 1 to 9, so rotation is on 6 times out of 9.
