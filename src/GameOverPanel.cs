@@ -22,9 +22,8 @@ public class GameOverPanel : MonoBehaviour {
 		var gameController = GameController.Instance.GetComponent<MainGameController>();
 		// This must come before the level and text reads below, which use the new total.
 		PlayerLevelInfo.PlayerExpPoints += gameController.CheckPointExp;
-		int nexLevel = PlayerLevelInfo.nextLevel;
 		playerExpText.text = string.Format("Your EXP: {0}", PlayerLevelInfo.PlayerExpPoints);
-		nextExpText.text = string.Format("Next EXP: {0}", PlayerLevelInfo.GetLevelExp(nexLevel));
+		nextExpText.text = string.Format("Next EXP: {0}", PlayerLevelInfo.GetLevelExp(PlayerLevelInfo.nextLevel));
 		expText.text = string.Format("EXP: {0}", gameController.CheckPointExp);
 
 		rewardGotText.text = string.Format("+{0}", GameController.Instance.player.GetComponent<PlayerController>().Rewards);

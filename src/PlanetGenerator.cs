@@ -92,7 +92,7 @@ public class PlanetGenerator : MonoBehaviour, ItemPool<GameObject>.IsItemAvailab
 	private GameObject CreatePlanet(int prefab)
 	{
 		// New instances start inactive and go straight into the pool, so the caller turns them on.
-		var planet = GameObject.Instantiate(planetPrefabs[prefab]) as GameObject;
+		var planet = GameObject.Instantiate(planetPrefabs[prefab]);
 		AutoRecycleBehindGameObject recycler = planet.AddComponent<AutoRecycleBehindGameObject>();
 		recycler.theObject = GameController.Instance.player.transform;
 		// Recycles the planet once it is 100 units behind the player along z.

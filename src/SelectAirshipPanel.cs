@@ -104,7 +104,7 @@ public class SelectAirshipPanel : MonoBehaviour {
         if (selectedItem == null) { // no item selected
             tipsText.SetLocalizedTerm("SelectAShip");
             EnableBottomButton(tipsText.gameObject);
-        } else if (selectedItem.modelId == "? ? ? ? ? ?") {
+        } else if (selectedItem.modelId == ShipModelItem.unlockLaterModelId) {
             tipsText.SetLocalizedTerm("UnlockLater");
             EnableBottomButton(tipsText.gameObject);
         } else if (ShipModelItem.PlayerOwnThisModel(selectedItem.modelId)) { // player has this model

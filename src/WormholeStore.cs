@@ -64,7 +64,7 @@ public class WormholeStore : MonoBehaviour
         purchased = false;
         switch (product.priceType)
         {
-            case (StoreProduct.PriceType.Money):
+            case StoreProduct.PriceType.Money:
                 purchased = PlayerDiamondInfo.BuyProduct(product);
                 // onPurchaseNewItem reports every attempt. onPurchaseItemSuccess follows it only
                 // on success.
@@ -80,7 +80,7 @@ public class WormholeStore : MonoBehaviour
                 purchased = false;
                 purchasingProduct = StoreProduct.Empty;
                 break;
-            case (StoreProduct.PriceType.VideoRewardAD):
+            case StoreProduct.PriceType.VideoRewardAD:
                 PlayReward();
                 break;
         }
